@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace ChartboostSDK {
+	/// <summary>
+	/// Reasons an ad click can fail.
+	/// </summary>
+	public enum CBClickError {
+		UriInvalid,
+		UriUnrecognized,
+		AgeGateFailure,
+		Internal
+	}
+}

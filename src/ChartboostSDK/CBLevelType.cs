@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace ChartboostSDK {
+	public enum CBLevelType {
+		/// <summary>
+		/// Numbering starts at 1, so CURRENT_AREA is 2 and OTHER_NONSEQUENTIAL is 5.
+		/// </summary>
+		HIGHEST_LEVEL_REACHED = 1,
+		CURRENT_AREA,
+		CHARACTER_LEVEL,
+		OTHER_SEQUENTIAL,
+		OTHER_NONSEQUENTIAL
+	}
+}

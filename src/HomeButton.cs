@@ -1,0 +1,70 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+/// <summary>
+/// Main menu: wires the play, rate, sound and quit buttons. Escape does the same as quit.
+/// </summary>
+public class HomeButton : MonoBehaviour {
+	public Button BtnPlay;
+	public Button BtnRate;
+	public Button BtnSound;
+	public Button BtnQuit;
+	public GameObject PopupExit;
+	bool isVolum;
+	void Start () {  
+		// The icon is set only for exact volumes 1 and 0, the two values the toggle writes. Any
+		// other volume keeps the authored sprite.
+		if (AudioListener.volume == 1) {
+			Image image =  BtnSound.GetComponent<Image>();
+			image.sprite = Resources.Load("sound-on", typeof (Sprite)) as Sprite;
+		} else if(AudioListener.volume == 0){
+			Image image = BtnSound.GetComponent<Image>();
+			image.sprite =  Resources.Load("sound-off", typeof (Sprite)) as Sprite;
+		}
+		BtnPlay.onClick.AddListener (ActionBtnPlayClick);
+		BtnRate.onClick.AddListener (ActionBtnRateClick);
+		BtnSound.onClick.AddListener (ActionBtnSoundClick);
+		BtnQuit.onClick.AddListener (ActionBtnQuitClick);
+	}
+	void Update()
+	{
+		if (Input.GetKeyDown(KeyCode.Escape))
+		{
+			ActionBtnQuitClick ();
+		}
+	}
+	public void ActionBtnPlayClick ()  {
+		ManagerSound.Ins.PlaySoundButton ();
+		Application.LoadLevel ("MapLevel");
+	}
+	public void ActionBtnRateClick ()  {
+		ManagerSound.Ins.PlaySoundButton ();
+		Application.OpenURL ("https://play.google.com/store");
+	}
+	public void ActionBtnSoundClick ()  {
+		ManagerSound.Ins.PlaySoundButton ();
+		// isVolum is not read from the listener at start, so the first click in a scene always
+		// mutes.
+		if (!isVolum) {
+			isVolum = true;
+			AudioListener.pause = true;
+			AudioListener.volume = 0;
+			Image image = BtnSound.GetComponent<Image>();
+			image.sprite =  Resources.Load("sound-off", typeof (Sprite)) as Sprite;
+		}
+		else{
+			isVolum =false;
+			AudioListener.pause = false;
+			AudioListener.volume =1;
+			Image image = BtnSound.GetComponent<Image>();
+			image.sprite = Resources.Load("sound-on", typeof (Sprite)) as Sprite;
+		}
+	}
+	public void ActionBtnQuitClick ()  {
+		ManagerSound.Ins.PlaySoundButton ();
+		if (ManagerAds.managerAds!= null) {
+			ManagerAds.managerAds.ShowAdmobFull ();
+		}
+		PopupExit.SetActive (true);
+	}
+}
