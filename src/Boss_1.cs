@@ -144,9 +144,8 @@ public class Boss_1 : MonoBehaviour {
 		//sinh enemyship theo boss
 		void SinhEnemyboss()
 		{
-				// The test is <=, so with countDanEnemyboss = 5 the check passes for 0 to 5 and
-				// six ships spawn, one every 0.2 seconds.
-				if (enemybos<= countDanEnemyboss) {
+				// With countDanEnemyboss = 5, five ships spawn, one every 0.2 seconds.
+				if (enemybos< countDanEnemyboss) {
 						// Only the newest ship is kept in obj, so each delayed DanEnemyBoss call
 						// fires from whichever ship was spawned last, not the one that scheduled
 						// it.
@@ -170,11 +169,10 @@ public class Boss_1 : MonoBehaviour {
 				}
 		}
 		//trừ máu boss
-		void TruMauBoss() //giảm máu
+		void TruMauBoss(Collider2D other) //giảm máu
 		{
-				// Damage is read from DanControler.Instance, which is the last bullet to run
-				// Awake, not necessarily the one that hit.
-				health_Boss-=DanControler.Instance.scoreDan;
+				// Damage is read from the bullet or rocket that hit.
+				health_Boss-=other.GetComponent<DanControler>().scoreDan;
 				// Fraction of full health for the bar; for example 70 / 100 gives 0.7, and it goes
 				// to 0 or below at death.
 				health_Bar=health_Boss/max_HealthBoss;
@@ -200,13 +198,13 @@ public class Boss_1 : MonoBehaviour {
 		{
 		if (other.gameObject.tag == "DanPlayer") {
 			ManagerController.Instance.ExplosionDan.Spawn(transform.position,transform.rotation);
-				TruMauBoss ();
+				TruMauBoss (other);
 			// Hits on the boss destroy the player bullet instead of recycling it to the pool.
 			Destroy(other.gameObject);
 		}
 		if (other.gameObject.tag == "Rocket") {
 			ManagerController.Instance.ExplosionDan.Spawn(transform.position,transform.rotation);
-				TruMauBoss ();
+				TruMauBoss (other);
 			Destroy(other.gameObject);
 		}
 		}

@@ -105,7 +105,7 @@ public class EnemyShip : MonoBehaviour
             // Damage applies only while health is positive; zero or below kills.
             if(healthEnemy > 0)
             {
-                healthEnemy -= DanControler.Instance.scoreDan;
+                healthEnemy -= other.GetComponent<DanControler>().scoreDan;
             }
             if(healthEnemy <= 0)
             {

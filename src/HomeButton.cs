@@ -12,6 +12,7 @@ public class HomeButton : MonoBehaviour {
 	public GameObject PopupExit;
 	bool isVolum;
 	void Start () {  
+		isVolum = AudioListener.volume == 0;
 		// The icon is set only for exact volumes 1 and 0, the two values the toggle writes. Any
 		// other volume keeps the authored sprite.
 		if (AudioListener.volume == 1) {
@@ -43,8 +44,6 @@ public class HomeButton : MonoBehaviour {
 	}
 	public void ActionBtnSoundClick ()  {
 		ManagerSound.Ins.PlaySoundButton ();
-		// isVolum is not read from the listener at start, so the first click in a scene always
-		// mutes.
 		if (!isVolum) {
 			isVolum = true;
 			AudioListener.pause = true;
