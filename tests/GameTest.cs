@@ -56,6 +56,23 @@ public abstract class GameTest {
 		return clone;
 	}
 
+	// With the waves stopped, killing one ship wins; the popup shows 1.5 s later.
+	protected static void Win () {
+		Ships[0].Spawn (new Vector3 (-2, 2), Quaternion.identity);
+		Hit (Bullets[2], new Vector3 (-2, 2));
+		Play ("wait 1.6");
+	}
+
+	// Two enemy bullets take a life, once the shield is down.
+	protected static void LoseLife () {
+		Play ("wait 4.1");
+		Hit (ShipPrefab.DanEnemy, Ship.transform.position);
+		Hit (ShipPrefab.DanEnemy, Ship.transform.position);
+		Play ("wait 1.1");
+	}
+
+	protected static string Text (string name) { return Find (name).GetComponent<UnityEngine.UI.Text> ().text; }
+
 	protected static string SpriteName (string name) {
 		return Find (name).GetComponent<SpriteRenderer> ().sprite.name;
 	}

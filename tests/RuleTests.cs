@@ -1,0 +1,78 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The rules that the jobs rest on.
+public class RuleTests : GameTest {
+	[Fact]
+	public void TheWeaponLevelStaysBetweenOneAndFour () {
+		Level (1, 4, 0, 9);
+		Quiet ();
+		Vector3 at = Ship.transform.position;
+		Hit (ShipPrefab.itemVatPhamDan[3], at);
+		Hit (ShipPrefab.itemVatPhamDan[0], at);
+		Assert.Equal ((0, 4), (PlayerControler.Ins.id, PlayerControler.Ins.status));
+		for (int life = 0; life < 4; life++) {
+			LoseLife ();
+		}
+		Assert.Equal (1, PlayerControler.Ins.status);
+		Assert.Equal (5, Health.mang);
+	}
+
+	[Fact]
+	public void TheShieldIgnoresBulletsAndShips () {
+		Level (1);
+		Quiet ();
+		Hit (ShipPrefab.DanEnemy, Ship.transform.position);
+		Hit (Ships[0], Ship.transform.position);
+		Assert.Equal (100, ManagerController.Instance.cur_Health);
+		Assert.Equal (4, Health.mang);
+		Assert.NotNull (Ship);
+	}
+
+	[Fact]
+	public void OnlyAWinRaisesMaxLevel () {
+		PlayerPrefs.SetInt ("MaxLevel", 3);
+		Level (3, lives: 1);
+		Quiet ();
+		LoseLife ();
+		Assert.NotNull (Find ("PopUpLost"));
+		Assert.Equal (3, PlayerPrefs.GetInt ("MaxLevel"));
+		Level (1);
+		Quiet ();
+		Win ();
+		Assert.Equal (3, PlayerPrefs.GetInt ("MaxLevel"));
+		Level (3);
+		Quiet ();
+		Win ();
+		Assert.Equal (4, PlayerPrefs.GetInt ("MaxLevel"));
+	}
+
+	[Fact]
+	public void PauseIsRefusedWhileAPopupShows () {
+		Level (1);
+		Quiet ();
+		Win ();
+		Play ("tap BtnPause");
+		Assert.Equal (1, Time.timeScale);
+		Level (1, lives: 1);
+		Quiet ();
+		LoseLife ();
+		Play ("key escape", "wait 0.02");
+		Assert.Equal (1, Time.timeScale);
+		Assert.Null (Find ("PopUpPause"));
+	}
+
+	[Fact]
+	public void LayoutValuesIndexThePrefabs () {
+		// No saved level reads level 1: "1,1,1" then "0,0,0".
+		Level (0);
+		Assert.Equal (new[] { 1, 1, 1, 0, 0, 0 }, ManagerController.Instance.listInt.SelectMany (row => row));
+		Play ("wait 0.6");
+		Assert.Equal (2, Tagged ("enemyShip").Single ().GetComponent<EnemyShip> ().healthEnemy);
+		Level (20);
+		Assert.Equal (4, ManagerController.Instance.listInt.Count);
+		Play ("wait 0.6");
+		Assert.Equal ("EnemyShip2(Clone)", Tagged ("enemyShip").Single ().name);
+	}
+}
