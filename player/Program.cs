@@ -38,7 +38,7 @@ public static class Program {
 				button.GetComponent<Button> ().onClick.Invoke ();
 			}
 			break;
-		case "key":
+		case "key" when line.Trim () == "key escape":
 			Input.PressEscape ();
 			break;
 		case "touch":

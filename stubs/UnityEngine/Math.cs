@@ -17,7 +17,6 @@ namespace UnityEngine {
 			t = Math.Clamp (t, 0, 1);
 			return new Vector2 (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
 		}
-		public override string ToString () { return ((Vector3)this).ToString (); }
 	}
 
 	public struct Vector3 {

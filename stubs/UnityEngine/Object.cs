@@ -92,7 +92,6 @@ namespace UnityEngine {
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public T GetComponent<T> () where T : class { return gameObject.GetComponent<T> (); }
 	}
 
