@@ -34,9 +34,6 @@ namespace DG.Tweening {
 		// A tween whose object is destroyed is dropped without its OnComplete.
 		internal static void UpdateAll () {
 			foreach (Tween t in all.ToArray ()) {
-				if (!all.Contains (t)) {
-					continue;
-				}
 				if (t.target == null) {
 					all.Remove (t);
 					continue;
