@@ -68,7 +68,7 @@ public class JobTests : GameTest {
 		Assert.Equal ("MapLevel", Engine.scene);
 		Play ("tap 2");
 		Assert.Equal ("Lever1", Engine.scene);
-		Assert.Equal ("2", Find ("TextLevel").GetComponent<Text> ().text);
+		Assert.Equal ("2", Text ("TextLevel"));
 	}
 
 	[Fact]
@@ -145,7 +145,7 @@ public class JobTests : GameTest {
 		Hit (Bullets[0], at);
 		Assert.True (enemy == null);
 		Assert.Equal (30, PlayerControler.Ins.ScorePlayer);
-		Assert.Equal ("30", Find ("TextScore").GetComponent<Text> ().text);
+		Assert.Equal ("30", Text ("TextScore"));
 		Assert.Contains (Engine.ActiveObjects (), o => o.name == "Explosion(Clone)" && o.transform.position.x == at.x);
 	}
 }
