@@ -27,10 +27,11 @@ public static class Program {
 	}
 
 	public static void Command (string line) {
-		string[] words = line.Trim ().Split (' ');
+		line = line.Trim ();
+		string[] words = line.Split (' ');
 		switch (words[0]) {
 		case "tap":
-			string name = line.Trim ().Substring (4);
+			string name = line.Substring (4);
 			GameObject button = Engine.ActiveObjects ().Find (o => o.name == name && o.GetComponent<Button> () != null);
 			if (button == null) {
 				Console.WriteLine ("No active button named " + name);
@@ -38,7 +39,7 @@ public static class Program {
 				button.GetComponent<Button> ().onClick.Invoke ();
 			}
 			break;
-		case "key" when line.Trim () == "key escape":
+		case "key" when line == "key escape":
 			Input.PressEscape ();
 			break;
 		case "touch":
