@@ -149,8 +149,9 @@ public class SpawnEnemyPath : MonoBehaviour {
 			if (ManagerController.Instance.SumEmeny > 0) {
 				int valuer = Random.Range (0, listobj.Count);
 				if (listobj [valuer] != null) {
-					listobj [valuer].transform.DOPath (ManagerController.Instance.VPath [valueluatchon], 10f, PathType.CatmullRom, PathMode.TopDown2D, 1).OnComplete(() => {
-						Dichuyen(listobj[valuer],new Vector3(-1.5f, 2.75f, 0));
+					GameObject obj = listobj [valuer];
+					obj.transform.DOPath (ManagerController.Instance.VPath [valueluatchon], 10f, PathType.CatmullRom, PathMode.TopDown2D, 1).OnComplete(() => {
+						Dichuyen(obj,new Vector3(-1.5f, 2.75f, 0));
 					});
 				} else {
 					listobj.RemoveAt (valuer);

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -74,5 +76,33 @@ public class RuleTests : GameTest {
 		Assert.Equal (4, ManagerController.Instance.listInt.Count);
 		Play ("wait 0.6");
 		Assert.Equal ("EnemyShip2(Clone)", Tagged ("enemyShip").Single ().name);
+	}
+
+	[Fact]
+	public void ASwoopingEnemyComesBackToItsOwnPlace () {
+		Level (20, lives: 99);
+		Ship.transform.FindChild ("Gun").gameObject.SetActive (false);
+		// level20.txt: 4 rows of 5; the last spawns at 6.2 s, the swoops start at 16.2 s and 29.2 s.
+		Play ("wait 15.5");
+		// The first three rows die, so the swoops meet their dead entries in listobj and remove them.
+		GameObject rocket = Ship.transform.FindChild ("Rocket").GetComponent<DanRocket> ().rocket;
+		foreach (GameObject e in Tagged ("enemyShip").Where (e => e.GetComponent<EnemyShip> ().Row < 3)) {
+			rocket.Spawn (e.transform.position, Quaternion.identity);
+		}
+		StringWriter errors = new StringWriter ();
+		TextWriter console = Console.Error;
+		Console.SetError (errors);
+		Play ("wait 18");
+		int swooping = Tagged ("enemyShip").Count (e => !InPlace (e));
+		Play ("wait 7.7");
+		Console.SetError (console);
+		Assert.True (swooping > 0);
+		Assert.All (Tagged ("enemyShip"), e => Assert.True (InPlace (e)));
+		Assert.Equal ("", errors.ToString ());
+	}
+
+	static bool InPlace (GameObject e) {
+		EnemyShip ship = e.GetComponent<EnemyShip> ();
+		return (e.transform.position - new Vector3 (-1.5f + 0.6f * ship.Col, 2.75f - 0.7f * ship.Row)).magnitude < 0.01f;
 	}
 }
