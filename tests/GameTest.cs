@@ -71,6 +71,9 @@ public abstract class GameTest {
 		Play ("wait 1.1");
 	}
 
+	// An enemy's grid place: columns 0.6 apart from (-1.5, 2.75), rows 0.7 apart.
+	protected static Vector3 Slot (EnemyShip ship) { return new Vector3 (-1.5f + 0.6f * ship.Col, 2.75f - 0.7f * ship.Row); }
+
 	protected static string Text (string name) { return Find (name).GetComponent<UnityEngine.UI.Text> ().text; }
 
 	protected static string SpriteName (string name) {

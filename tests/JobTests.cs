@@ -83,14 +83,14 @@ public class JobTests : GameTest {
 	public void EnemiesFlyToTheirPlacesThenSwoopAndFire () {
 		Level (1);
 		Ship.transform.FindChild ("Gun").gameObject.SetActive (false);
-		// level1.txt: "1,1,1" then "0,0,0"; columns 0.6 apart from (-1.5, 2.75), rows 0.7 apart.
+		// level1.txt: "1,1,1" then "0,0,0".
 		HashSet<GameObject> placed = new HashSet<GameObject> (), swooped = new HashSet<GameObject> ();
 		bool fired = false;
 		for (int frame = 0; frame < 1440; frame++) {
 			Play ("wait 0.02");
 			foreach (GameObject e in Tagged ("enemyShip")) {
 				EnemyShip ship = e.GetComponent<EnemyShip> ();
-				float off = (e.transform.position - new Vector3 (-1.5f + 0.6f * ship.Col, 2.75f - 0.7f * ship.Row)).magnitude;
+				float off = (e.transform.position - Slot (ship)).magnitude;
 				if (off < 0.01f) {
 					placed.Add (e);
 				} else if (off > 1 && placed.Contains (e)) {

@@ -102,7 +102,6 @@ public class RuleTests : GameTest {
 	}
 
 	static bool InPlace (GameObject e) {
-		EnemyShip ship = e.GetComponent<EnemyShip> ();
-		return (e.transform.position - new Vector3 (-1.5f + 0.6f * ship.Col, 2.75f - 0.7f * ship.Row)).magnitude < 0.01f;
+		return (e.transform.position - Slot (e.GetComponent<EnemyShip> ())).magnitude < 0.01f;
 	}
 }
