@@ -171,6 +171,10 @@ public class Boss_1 : MonoBehaviour {
 		//trừ máu boss
 		void TruMauBoss(Collider2D other) //giảm máu
 		{
+				// A second bullet or rocket in the frame of its death finds the boss already dead.
+				if (health_Boss<=0) {
+						return;
+				}
 				// Damage is read from the bullet or rocket that hit.
 				health_Boss-=other.GetComponent<DanControler>().scoreDan;
 				// Fraction of full health for the bar; for example 70 / 100 gives 0.7, and it goes
@@ -183,6 +187,7 @@ public class Boss_1 : MonoBehaviour {
 						// Destroy takes effect at the end of the frame, so the lines after it
 						// still run in this call.
 						Destroy(gameObject);
+						Destroy(mauboss.gameObject);
 						ManagerController.Instance.SumBoss -=10;
 						ManagerController.Instance.ShowWin ();
 				}

@@ -4,7 +4,15 @@ public class DanEnemy : MonoBehaviour {
 	public GameObject ExplosionDan;
 	public float speed=2;
 	public int healthDanEnemy;
+	int max_HealthDanEnemy;
 	
+	void Awake () {
+		max_HealthDanEnemy = healthDanEnemy;
+	}
+	// A bullet taken from the pool again starts with its full hit count.
+	void OnEnable () {
+		healthDanEnemy = max_HealthDanEnemy;
+	}
 	// Update is called once per frame
 	void Update () {
 		transform.Translate(Vector3.down*speed*Time.deltaTime);

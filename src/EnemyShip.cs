@@ -13,6 +13,7 @@ public class EnemyShip : MonoBehaviour
     public int ScoreValue;
     public static EnemyShip Ins;
     public List<GameObject> itemVatPhamDan;
+    private bool isDead;
     private void Aweak()
     {
         Ins = this;
@@ -122,6 +123,12 @@ public class EnemyShip : MonoBehaviour
     }
     private void EnemyDie()
     {
+        // A second bullet or rocket in the same frame finds the ship already dead.
+        if (isDead)
+        {
+            return;
+        }
+        isDead = true;
         SpawnItemVatPham();
         ExplosionEnemy.Spawn(transform.position, transform.rotation);
         PlayerControler.Ins.ScorePlayer += ScoreValue;

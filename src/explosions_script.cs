@@ -3,8 +3,9 @@ using UnityEngine;
 public class explosions_script : MonoBehaviour {
 
 	// Use this for initialization
-	void Start () {
-		// Plays its sound on start and is recycled one second later.
+	void OnEnable () {
+		// Plays its sound each time it is spawned, from the pool too, and is recycled one second
+		// later.
 		GetComponent<AudioSource> ().Play ();
 		Invoke ("Destroyobj", 1);
 	}

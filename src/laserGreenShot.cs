@@ -3,8 +3,8 @@ using UnityEngine;
 public class laserGreenShot : MonoBehaviour {
 
 	// Use this for initialization
-	void Start () {
-		// The shot returns to the pool half a second after Start.
+	void OnEnable () {
+		// The shot returns to the pool half a second after each spawn, from the pool too.
 		Invoke("Destroyobj",0.5f);
 	}
 	

@@ -142,6 +142,8 @@ public class JobTests : GameTest {
 		Bullets[0].Spawn (new Vector3 (2, -4), Quaternion.identity);
 		Play ("wait 0.02");
 		Assert.Equal (1, enemy.GetComponent<EnemyShip> ().healthEnemy);
+		// Two bullets meet it in one frame: it dies and scores once.
+		Bullets[0].Spawn (at, Quaternion.identity);
 		Hit (Bullets[0], at);
 		Assert.True (enemy == null);
 		Assert.Equal (30, PlayerControler.Ins.ScorePlayer);
@@ -284,9 +286,12 @@ public class LevelJobTests : GameTest {
 		Bullets[0].Spawn (new Vector3 (2, -4), Quaternion.identity);
 		Play ("wait 0.02");
 		Assert.Equal (before - 0.02f, fill.fillAmount, 3);
-		for (int hit = 0; hit < 60 && boss != null; hit++) {
+		for (int hit = 0; hit < 60 && fill.fillAmount > 0.03f; hit++) {
 			Hit (bullet, boss.transform.position);
 		}
+		// The last two bullets meet it in one frame: it dies and scores once.
+		bullet.Spawn (boss.transform.position, Quaternion.identity);
+		Hit (bullet, boss.transform.position);
 		Assert.True (boss == null);
 		Assert.Equal (0, fill.fillAmount);
 		Play ("wait 1.6");
