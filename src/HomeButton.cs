@@ -16,11 +16,9 @@ public class HomeButton : MonoBehaviour {
 		// The icon is set only for exact volumes 1 and 0, the two values the toggle writes. Any
 		// other volume keeps the authored sprite.
 		if (AudioListener.volume == 1) {
-			Image image =  BtnSound.GetComponent<Image>();
-			image.sprite = Resources.Load("sound-on", typeof (Sprite)) as Sprite;
+			BtnSound.GetComponent<Image>().sprite = Resources.Load("sound-on", typeof (Sprite)) as Sprite;
 		} else if(AudioListener.volume == 0){
-			Image image = BtnSound.GetComponent<Image>();
-			image.sprite =  Resources.Load("sound-off", typeof (Sprite)) as Sprite;
+			BtnSound.GetComponent<Image>().sprite = Resources.Load("sound-off", typeof (Sprite)) as Sprite;
 		}
 		BtnPlay.onClick.AddListener (ActionBtnPlayClick);
 		BtnRate.onClick.AddListener (ActionBtnRateClick);
@@ -48,15 +46,13 @@ public class HomeButton : MonoBehaviour {
 			isVolum = true;
 			AudioListener.pause = true;
 			AudioListener.volume = 0;
-			Image image = BtnSound.GetComponent<Image>();
-			image.sprite =  Resources.Load("sound-off", typeof (Sprite)) as Sprite;
+			BtnSound.GetComponent<Image>().sprite = Resources.Load("sound-off", typeof (Sprite)) as Sprite;
 		}
 		else{
 			isVolum =false;
 			AudioListener.pause = false;
 			AudioListener.volume =1;
-			Image image = BtnSound.GetComponent<Image>();
-			image.sprite = Resources.Load("sound-on", typeof (Sprite)) as Sprite;
+			BtnSound.GetComponent<Image>().sprite = Resources.Load("sound-on", typeof (Sprite)) as Sprite;
 		}
 	}
 	public void ActionBtnQuitClick ()  {

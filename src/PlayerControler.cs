@@ -78,22 +78,19 @@ public class PlayerControler : MonoBehaviour {
                 //--   Doi hinh dang player va doi trai phai cua nhan vat
                 if (_nowPosPlay.x - _oldPosPlay.x > 0)
                 {
-                    SpriteRenderer theScale = GetComponent<SpriteRenderer>();
-                    theScale.sprite = Resources.Load("rightPlayer", typeof(Sprite)) as Sprite;
+                    GetComponent<SpriteRenderer>().sprite = Resources.Load("rightPlayer", typeof(Sprite)) as Sprite;
                     _oldPosPlay = _nowPosPlay;
                 }
                 else if (_nowPosPlay.x - _oldPosPlay.x < 0)
                 {
-                    SpriteRenderer theScale = GetComponent<SpriteRenderer>();
-                    theScale.sprite = Resources.Load("leftPlayer", typeof(Sprite)) as Sprite;
+                    GetComponent<SpriteRenderer>().sprite = Resources.Load("leftPlayer", typeof(Sprite)) as Sprite;
                     _oldPosPlay = _nowPosPlay;
                 }
             }
             // Releasing restores the neutral sprite.
             if (Input.GetMouseButtonUp(0))
             {
-                SpriteRenderer theScale = GetComponent<SpriteRenderer>();
-                theScale.sprite = Resources.Load("player", typeof(Sprite)) as Sprite;
+                GetComponent<SpriteRenderer>().sprite = Resources.Load("player", typeof(Sprite)) as Sprite;
             }
         }
 	}

@@ -172,8 +172,7 @@ public class healthBar : MonoBehaviour
 			if (other.gameObject.tag == "enemyShip" && (!statusBaoVe)) {
 				calhealth = 0f;
 				Instantiate(ExplosionPlayer, transform.position, transform.rotation);
-				SpriteRenderer sprite = GetComponent<SpriteRenderer>();
-				sprite.sprite = Resources.Load("player", typeof(Sprite)) as Sprite;
+				GetComponent<SpriteRenderer>().sprite = Resources.Load("player", typeof(Sprite)) as Sprite;
 				Mang ();
 				ShowMang ();
 				Destroy (other.gameObject);
