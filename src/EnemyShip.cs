@@ -74,25 +74,19 @@ public class EnemyShip : MonoBehaviour
         }
         if (ranNum < 50)
         {
-            GameObject Object1 = StarDiem.Spawn(transform.position, transform.rotation);
-            Object1.GetComponent<StarDiem>()._Starroi = Vector3.down;
+            StarDiem.Spawn(transform.position, transform.rotation).GetComponent<StarDiem>()._Starroi = Vector3.down;
             
         }
         if (ranNum > 50 && ranNum < 100)
         {
-            GameObject Object1 = StarDiem.Spawn(transform.position + new Vector3(-0.4f, 0), Quaternion.LookRotation(Vector3.RotateTowards(transform.position, new Vector3(0.1f, 1f, 1f), 2f, 0f)));
-            Object1.GetComponent<StarDiem>()._Starroi = new Vector3(0.2f,-1,0);
-            GameObject Object2 = StarDiem.Spawn(transform.position + new Vector3(0.4f, 0), Quaternion.LookRotation(Vector3.RotateTowards(transform.position, new Vector3(-0.1f, 1f, 1f), 2f, 0f)));
-            Object2.GetComponent<StarDiem>()._Starroi = new Vector3(-0.2f, -1, 0);
+            StarDiem.Spawn(transform.position + new Vector3(-0.4f, 0), Quaternion.LookRotation(Vector3.RotateTowards(transform.position, new Vector3(0.1f, 1f, 1f), 2f, 0f))).GetComponent<StarDiem>()._Starroi = new Vector3(0.2f,-1,0);
+            StarDiem.Spawn(transform.position + new Vector3(0.4f, 0), Quaternion.LookRotation(Vector3.RotateTowards(transform.position, new Vector3(-0.1f, 1f, 1f), 2f, 0f))).GetComponent<StarDiem>()._Starroi = new Vector3(-0.2f, -1, 0);
         }
         if (ranNum > 160)
         {
-             GameObject Object1 =StarDiem.Spawn(transform.position + new Vector3(-0.4f, 0), Quaternion.LookRotation( Vector3.RotateTowards(transform.position, new Vector3(0.1f, 1f, 1f), 2f, 0f)));
-            Object1.GetComponent<StarDiem>()._Starroi = new Vector3(0.2f, -1, 0);
-            GameObject Object2 = StarDiem.Spawn(transform.position + new Vector3(0.4f, 0), Quaternion.LookRotation(Vector3.RotateTowards(transform.position, new Vector3(-0.1f, 1f, 1f), 2f, 0f)));
-            Object2.GetComponent<StarDiem>()._Starroi = new Vector3(-0.2f, -1, 0);
-            GameObject Object3 = StarDiem.Spawn(transform.position, Quaternion.identity);
-            Object3.GetComponent<StarDiem>()._Starroi = Vector3.down;
+            StarDiem.Spawn(transform.position + new Vector3(-0.4f, 0), Quaternion.LookRotation( Vector3.RotateTowards(transform.position, new Vector3(0.1f, 1f, 1f), 2f, 0f))).GetComponent<StarDiem>()._Starroi = new Vector3(0.2f, -1, 0);
+            StarDiem.Spawn(transform.position + new Vector3(0.4f, 0), Quaternion.LookRotation(Vector3.RotateTowards(transform.position, new Vector3(-0.1f, 1f, 1f), 2f, 0f))).GetComponent<StarDiem>()._Starroi = new Vector3(-0.2f, -1, 0);
+            StarDiem.Spawn(transform.position, Quaternion.identity).GetComponent<StarDiem>()._Starroi = Vector3.down;
         }
         
     }
