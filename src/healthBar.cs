@@ -54,7 +54,7 @@ public class healthBar : MonoBehaviour
 			// Each bullet takes 50 from health. With max_Health at 100 the fill drops to 0.5, and
 			// a second hit reaches 0 and costs a life.
 			ManagerController.Instance.cur_Health -= 50;
-			calhealth = ((float)ManagerController.Instance.cur_Health) / max_Health;
+			calhealth = ManagerController.Instance.cur_Health / max_Health;
 			setHealthBar(calhealth);
 			// Neu mau bang 0 thi unactive object
 			if (ManagerController.Instance.cur_Health <= 0) {
