@@ -51,8 +51,7 @@ public class PlayerControler : MonoBehaviour {
             if (Input.GetMouseButton(0) && !EventSystem.current.IsPointerOverGameObject(0))
             {
                 _nowPosPlay = this.transform.position;
-                var screenPosition = new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z);
-                var worldPosition = Camera.main.ScreenToWorldPoint(screenPosition);
+                var worldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 worldPosition.z = 0;
                 // Half the sprite size keeps the whole ship inside the bounds. Extra margins of
                 // 0.7 at the top and 0.8 at the bottom apply.
