@@ -9,7 +9,6 @@ public class PlayerControler : MonoBehaviour {
 	public int ScorePlayer;
 	public float speedPlayer = 30f;
     public int status = 1;
-	private Vector3 screenPoint;
 	public Transform top;
 	public Transform bottom;
 	public Transform left;

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 public class SpawnEnemyPath : MonoBehaviour {
 	public static SpawnEnemyPath Ins;
 	public GameObject enemy;
-	private GameObject obj;
 	private float width;
 	private float height;
 	public static int Level = 1;
