@@ -8,7 +8,7 @@ public class TangMau : MonoBehaviour {
 	/// </summary>
 	void  OnTriggerEnter2D(Collider2D other){
 		if (other.gameObject.tag == "Player") {
-			ManagerController.Instance.cur_Health = 100;
+			ManagerController.Instance.cur_Health = healthBar.Instance.max_Health;
 			healthBar.Instance.setHealthBarDefault ();
 			Destroy (gameObject);
 		}

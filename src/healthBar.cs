@@ -242,7 +242,7 @@ public class healthBar : MonoBehaviour
 				PlayerControler.Ins.status -= 1;
 			}
 		
-			ManagerController.Instance.cur_Health = 100;
+			ManagerController.Instance.cur_Health = max_Health;
 			setHealthBarDefault ();
 		}
 
