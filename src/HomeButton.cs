@@ -10,9 +10,9 @@ public class HomeButton : MonoBehaviour {
 	public Button BtnSound;
 	public Button BtnQuit;
 	public GameObject PopupExit;
-	bool isVolum;
+	bool isMuted;
 	void Start () {  
-		isVolum = AudioListener.volume == 0;
+		isMuted = AudioListener.volume == 0;
 		// The icon is set only for exact volumes 1 and 0, the two values the toggle writes. Any
 		// other volume keeps the authored sprite.
 		if (AudioListener.volume == 1) {
@@ -42,14 +42,14 @@ public class HomeButton : MonoBehaviour {
 	}
 	public void ActionBtnSoundClick ()  {
 		ManagerSound.Ins.PlaySoundButton ();
-		if (!isVolum) {
-			isVolum = true;
+		if (!isMuted) {
+			isMuted = true;
 			AudioListener.pause = true;
 			AudioListener.volume = 0;
 			BtnSound.GetComponent<Image>().sprite = Resources.Load("sound-off", typeof (Sprite)) as Sprite;
 		}
 		else{
-			isVolum =false;
+			isMuted =false;
 			AudioListener.pause = false;
 			AudioListener.volume =1;
 			BtnSound.GetComponent<Image>().sprite = Resources.Load("sound-on", typeof (Sprite)) as Sprite;
