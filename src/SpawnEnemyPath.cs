@@ -24,10 +24,10 @@ public class SpawnEnemyPath : MonoBehaviour {
 		// The first row's path index is 0–3. Later rows use 5–9 on levels 1–4 and 0–9 otherwise
 		// (max exclusive).
 		spawnpathenemy = Random.Range (0, 4);
-		spawnEnemy2 ();
+		spawnEnemy ();
 	}
 
-	public void spawnEnemy2(){
+	public void spawnEnemy(){
 		// Boss levels 8, 18 and 28 spawn bosses instead of waves. Other levels set path duration
 		// and fire interval by band; 28 falls outside ">23 && <28".
 		if (PlayerPrefs.GetInt("levelgame") == 8) {
