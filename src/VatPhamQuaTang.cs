@@ -24,26 +24,26 @@ public class VatPhamQuaTang : MonoBehaviour {
 	public void QuaTang(){
 		//Danlocdau
 		int value = Random.Range (0, 100);
-		Vector2 spawnPosition1 = new Vector2(Random.Range(-spawnValues.x, spawnValues.x), transform.position.y);
+		Vector2 rocketPosition = new Vector2(Random.Range(-spawnValues.x, spawnValues.x), transform.position.y);
 		if (PlayerPrefs.GetInt ("levelgame") >= 5 && PlayerPrefs.GetInt ("levelgame") < 30) {
 			if (value < 20) {
-				Rocket.Spawn (spawnPosition1, Quaternion.identity);
+				Rocket.Spawn (rocketPosition, Quaternion.identity);
 			}
 		}else if (PlayerPrefs.GetInt ("levelgame") < 5) {
 			if (value < 10) {
-				Rocket.Spawn (spawnPosition1, Quaternion.identity);
+				Rocket.Spawn (rocketPosition, Quaternion.identity);
 			}
 		}
 
-		Vector2 spawnPosition3 = new Vector2(Random.Range(-spawnValues.x, spawnValues.x), transform.position.y);
+		Vector2 tangMauPosition = new Vector2(Random.Range(-spawnValues.x, spawnValues.x), transform.position.y);
 		if (value > 55) {
-			TangMau.Spawn (spawnPosition3, Quaternion.identity);
+			TangMau.Spawn (tangMauPosition, Quaternion.identity);
 		}
 
 		//nhan ngau nhien vat thuong diem
-		Vector2 spawnPosition4 = new Vector2 (Random.Range (-spawnValues.x, spawnValues.x), transform.position.y);
+		Vector2 tangBaovePosition = new Vector2 (Random.Range (-spawnValues.x, spawnValues.x), transform.position.y);
 		if (value > 20 && value < 55) {
-			 TangBaove.Spawn (spawnPosition4, Quaternion.identity);
+			 TangBaove.Spawn (tangBaovePosition, Quaternion.identity);
 		}
 	}
 
