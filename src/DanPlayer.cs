@@ -20,8 +20,8 @@ public class DanPlayer : MonoBehaviour {
 	{
 		// No new bullets are spawned once the win screen shows.
 		if (!ManagerController.Instance.isShowWin) {
-			// The bullet type is picked by index in dan, so the list needs at least as many
-			// entries as the largest id; ids 0, 1 and 2 are used below.
+			// The bullet type is picked by index in dan, so the list needs an entry for
+			// every id; ids 0, 1 and 2 are used below.
 			idDan=PlayerControler.Ins.id;
 			// Status 0 or 1 fires one bullet, 2 fires two, 3 fires three and 4 or more fires four.
 			if (PlayerControler.Ins.status<=1) {
@@ -64,7 +64,7 @@ public class DanPlayer : MonoBehaviour {
 				else if(idDan==0)
 				{
 				// A smaller turn limit of 1.5 radians leaves the direction partly toward the
-				// boss-independent position, so these side shots spread less than with 3.
+				// ship's own position, so these side shots spread less than with 3.
 				dan[idDan].Spawn (transform.position-new Vector3(0.2f,0,0),Quaternion.LookRotation(Vector3.RotateTowards(transform.position,new Vector3(0.4f,1f,1f),1.5f,0)));
 				dan[idDan].Spawn (transform.position,transform.rotation);
 				dan[idDan].Spawn (transform.position-new Vector3(-0.2f,0,0),Quaternion.LookRotation(Vector3.RotateTowards(transform.position,new Vector3(-0.4f,1f,1f),1.5f,0)));
