@@ -8,9 +8,7 @@ public class VatPhamQuaTang : MonoBehaviour {
 	void Start () {
 		// The first drop comes after 1–14 s, then one every 30–39 s. Drops stop after 120 s or at
 		// win or game over.
-		int time =Random.Range(1,15);
-		int time1 = Random.Range (30, 40);
-		InvokeRepeating ("QuaTang", time, time1);
+		InvokeRepeating ("QuaTang", Random.Range(1,15), Random.Range (30, 40));
 		Invoke ("CancelQuatang", 120f);
 	}
 	private void CancelQuatang(){
